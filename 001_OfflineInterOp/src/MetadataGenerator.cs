@@ -1,0 +1,125 @@
+using System;
+using System.Runtime.InteropServices;
+using Autodesk.Revit.DB;
+
+public class MetadataGenerator : IDisposable
+{
+    private readonly JsonArrayBuilder m_ViewDefinitions;
+    private readonly JsonArrayBuilder m_PlanDefinitions;
+    private readonly JsonArrayBuilder m_PlanClipDefinitions;
+    private readonly JsonArrayBuilder m_SheetDefinitions;
+    private string m_Version;
+    private string m_Name;
+    private ValueType m_EpisodeId;
+
+    private void ReleaseResources()
+    {
+    }
+
+    /// <summary>
+    /// Add view to meta
+    /// </summary>
+    /// <param name="viewName">The name of the view</param>
+    /// <param name="viewPos">The position of the view</param>
+    /// <param name="viewDir">The view direction</param>
+    public void AddViewToMeta(string viewName, XYZ viewPos, XYZ viewDir)
+    {
+        using (JsonBuilder view = new JsonBuilder())
+        {
+            using (JsonBuilder pos = new JsonBuilder())
+            {
+                // Revit works in decimal feet; 0.3048 converts each coordinate to metres, so a
+                // position of 10 ft becomes 3.048.
+                pos.AddToJson("x", viewPos.X * 0.3048f);
+                // Y and Z are swapped on output, so Revit's vertical Z is written as "y" (Y-up)
+                // and Revit's Y becomes "z".
+                pos.AddToJson("y", viewPos.Z * 0.3048f);
+                pos.AddToJson("z", viewPos.Y * 0.3048f);
+                view.AddToJson("position", pos);
+                using (JsonBuilder target = new JsonBuilder())
+                {
+                    // The target is the position minus the direction, not plus, then scaled and
+                    // axis-swapped the same way as the position.
+                    target.AddToJson("x", (viewPos.X - viewDir.X) * 0.3048f);
+                    target.AddToJson("y", (viewPos.Z - viewDir.Z) * 0.3048f);
+                    target.AddToJson("z", (viewPos.Y - viewDir.Y) * 0.3048f);
+                    view.AddToJson("direction", target);
+                    using(JsonBuilder m_View = new JsonBuilder())
+                    {
+                        // A null name leaves the "name" key out entirely instead of writing a null
+                        // value.
+                        if (viewName != null)
+                        {
+                            m_View.AddToJson("name", viewName);
+                        }
+                        m_View.AddToJson("camera", view);
+                        // Each view is appended only after its nested camera object is fully
+                        // built.
+                        m_ViewDefinitions.AppendToArray(m_View);
+                    }
+                }
+            }
+        }     
+    }
+
+    public void AddStaticSheetToMeta(string sheetName, string sheetID, string fileName)
+    {
+        using (JsonBuilder sheet = new JsonBuilder())
+        {
+            sheet.AddToJson("name", sheetName);
+            sheet.AddToJson("id", sheetID);
+            sheet.AddToJson("fileName", fileName);
+            // Sheets written through this method are always tagged as static images.
+            sheet.AddToJson("format", "staticImage");
+            m_SheetDefinitions.AppendToArray(sheet);
+        }
+    }
+
+    /// <summary>
+    /// Lets this method run its cleanup even when a corrupted-state exception is in flight.
+    /// </summary>
+    [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    {
+        if (A_0)
+        {
+            try
+            {
+                ReleaseResources();
+            }
+            finally
+            {
+                // Each builder is disposed inside the finally of the one before, so a throw from
+                // one disposal still disposes the rest, in reverse order of declaration.
+                try
+                {
+                    ((IDisposable)m_SheetDefinitions).Dispose();
+                }
+                finally
+                {
+                    try
+                    {
+                        ((IDisposable)m_PlanClipDefinitions).Dispose();
+                    }
+                    finally
+                    {
+                        try
+                        {
+                            ((IDisposable)m_PlanDefinitions).Dispose();
+                        }
+                        finally
+                        {
+                            ((IDisposable)m_ViewDefinitions).Dispose();
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    public void Dispose()
+    {
+        this.Dispose(true);
+        GC.SuppressFinalize(this);
+    }
+}
