@@ -58,6 +58,12 @@ namespace OfflineInterOp
             return (m_MaxZ + m_MinZ) * 0.5;
         }
 
+        public double CenterX() => X();
+
+        public double CenterY() => Y();
+
+        public double CenterZ() => Z();
+
         protected virtual void Dispose(bool bDisposing)
         {
             if (bDisposing)

@@ -1,3 +1,5 @@
+using System.Runtime.InteropServices;
+
 namespace OfflineInterOp
 {
     /// <summary>
@@ -20,7 +22,7 @@ namespace OfflineInterOp
 		/// The parameter order differs from the field order (levelId comes before levelName, and
 		/// isFloor is last), so positional calls must follow this signature.
 		/// </summary>
-		public PlanClipView(int planId, string name, double elevation, double topClip, double bottomClip, int levelId, string levelName, double levelElevation, bool isFloor)
+		public PlanClipView(int planId, string name, double elevation, double topClip, double bottomClip, int levelId, string levelName, double levelElevation, [MarshalAs(UnmanagedType.U1)] bool isFloor)
 		{
 			m_Name = name;
 			m_PlanId = planId;
