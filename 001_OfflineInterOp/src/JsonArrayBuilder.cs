@@ -19,6 +19,25 @@ public partial class JsonArrayBuilder : IDisposable
         return m_arrayJson;
     }
 
+    /// <summary>
+    /// The array keeps a reference of its own to the element, so the element's builder may be
+    /// disposed once it is appended.
+    /// </summary>
+    public void AppendToArray(JsonBuilder element)
+    {
+        json_array_append_new(m_arrayJson, JsonBuilder.IncRef(element.GetJson()));
+        GC.KeepAlive(this);
+    }
+
+    private void CleanupUnmanagedResources()
+    {
+        if (m_arrayJson != IntPtr.Zero)
+        {
+            JsonBuilder.DecRef(m_arrayJson);
+            m_arrayJson = IntPtr.Zero;
+        }
+    }
+
     protected virtual void Dispose(bool bDisposing)
     {
         if (bDisposing)
@@ -29,6 +48,8 @@ public partial class JsonArrayBuilder : IDisposable
 
     [DllImport("Jsoncpp.dll")]
     private static extern IntPtr json_array();
+    [DllImport("Jsoncpp.dll")]
+    private static extern int json_array_append_new(IntPtr json, IntPtr value);
 
  	// This code added to correctly implement the disposable pattern.
     public void Dispose()

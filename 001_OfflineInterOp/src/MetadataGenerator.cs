@@ -12,6 +12,36 @@ public class MetadataGenerator : IDisposable
     private string m_Name;
     private ValueType m_EpisodeId;
 
+    public MetadataGenerator(string version, string name, ValueType episodeId)
+    {
+        m_ViewDefinitions = new JsonArrayBuilder();
+        m_PlanDefinitions = new JsonArrayBuilder();
+        m_PlanClipDefinitions = new JsonArrayBuilder();
+        m_SheetDefinitions = new JsonArrayBuilder();
+        m_Version = version;
+        m_Name = name;
+        m_EpisodeId = episodeId;
+    }
+
+    /// <summary>
+    /// The whole metadata document as JSON text: version, name, episode id and the views,
+    /// plans, plan clips and sheets added so far.
+    /// </summary>
+    public string GetMetadata()
+    {
+        using (JsonBuilder meta = new JsonBuilder())
+        {
+            meta.AddToJson("version", m_Version);
+            meta.AddToJson("name", m_Name);
+            meta.AddToJson("episodeId", m_EpisodeId?.ToString());
+            meta.AddToJson("views", m_ViewDefinitions);
+            meta.AddToJson("plans", m_PlanDefinitions);
+            meta.AddToJson("planClips", m_PlanClipDefinitions);
+            meta.AddToJson("sheets", m_SheetDefinitions);
+            return meta.Stringify();
+        }
+    }
+
     private void ReleaseResources()
     {
     }
