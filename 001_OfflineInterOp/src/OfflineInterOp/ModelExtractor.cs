@@ -112,6 +112,56 @@ namespace OfflineInterOp
         #endregion
 
         /// <summary>
+        /// Makes the tables, the material mapper and, through the engine, the mesh the extraction
+        /// fills, its default and backing materials and a root frame at scale 1.
+        /// </summary>
+        /// <param name="sizeTolerance">Faces whose extent is under this, in feet, are dropped.</param>
+        /// <param name="perFaceVertexLimit">A face is coarsened until its mesh has no more vertices.</param>
+        /// <param name="highPolyFaceDisposeThreshold">A face still over the limit at the coarsest
+        /// level is dropped when its extent is under this, in feet.</param>
+        public ModelExtractor(Document mainDocument, Options options, ExtentsMap extentsMap,
+            double sizeTolerance, int perFaceVertexLimit, double highPolyFaceDisposeThreshold)
+        {
+            m_MainDocument = mainDocument;
+            m_Document = mainDocument;
+            m_Options = options;
+            m_ExtentsMap = extentsMap;
+            m_SizeTolerance = sizeTolerance;
+            m_PerFaceVertexLimit = perFaceVertexLimit;
+            m_HighPolyFaceDisposeThreshold = highPolyFaceDisposeThreshold;
+
+            m_InstanceTable = new List<Entry>();
+            m_MaterialTable = new Dictionary<int, MaterialEntry>();
+            m_ColourMaterialTable = new Dictionary<UInt32, MaterialEntry>();
+            m_FamilyDocs = new List<Document>();
+            m_MaterialMapper = new MaterialMapper(mainDocument);
+            m_BlackColour = new Color(0, 0, 0);
+
+            m_VisualListRef = (NativeVisualListHandle*)Module1.@new(8);
+            m_VisualListRef->m_List = null;
+            m_VisualList = IGF.VisualList_Create();
+            IGF.VisualList_Set(m_VisualListRef, m_VisualList);
+            m_CurrentMesh = IGF.VisualList_AddMesh(m_VisualList);
+
+            m_MaterialListRef = (NativeMaterialListHandle*)Module1.@new(8);
+            m_MaterialListRef->m_List = null;
+            m_MaterialList = IMF.MaterialList_Create();
+            IMF.MaterialList_Set(m_MaterialListRef, m_MaterialList);
+            m_DefaultMaterial = IMF.MaterialList_Add(m_MaterialList);
+            m_BackingMaterial = IMF.MaterialList_Add(m_MaterialList);
+            m_BackingMaterial->m_TwoSided = 1;
+
+            m_HierarchyRef = (NativeHierarchyHandle*)Module1.@new(8);
+            m_HierarchyRef->m_Hierarchy = null;
+            m_Hierarchy = IHF.Hierarchy_Create();
+            IHF.Hierarchy_Set(m_HierarchyRef, m_Hierarchy);
+            double* identity = stackalloc double[12] { 1, 0, 0, 0, 1, 0, 0, 0, 1, 0, 0, 0 };
+            m_CurrentFrame = IHF.Hierarchy_AddFrame(m_Hierarchy, null, identity);
+            m_CurrentFrameIsMirrored = false;
+            m_CurrentFrameScaleFactor = 1.0;
+        }
+
+        /// <summary>
         /// Releases every native block and managed table the extractor owns. Each native pointer is
         /// checked for null before it is destroyed and freed, so the method tolerates members that
         /// were never allocated.
@@ -713,6 +763,189 @@ namespace OfflineInterOp
 
             GC.KeepAlive(this);
             return -1;
+        }
+
+        /// <summary>
+        /// Extracts the element's geometry under the current frame: solids face by face, geometry
+        /// instances under their transform, meshes as they are; then the sub-components of a
+        /// family instance and the backing of a DWG import.
+        /// </summary>
+        void ExtractElementInternal(Element elem)
+        {
+            m_CurrentElement = elem;
+            m_ExtentsMap.SelectElement((uint)elem.Id.IntegerValue);
+
+            void ExtractGeometry(GeometryElement geometry)
+            {
+                foreach (GeometryObject geomObject in geometry)
+                {
+                    if (geomObject is Solid solid)
+                    {
+                        ExtractFaces(elem, solid);
+                    }
+                    else if (geomObject is GeometryInstance instance)
+                    {
+                        // The instance's transform becomes the current frame until its geometry
+                        // is done.
+                        IHF.Frame* oldFrame = m_CurrentFrame;
+                        bool oldIsMirrored = m_CurrentFrameIsMirrored;
+                        Transform transform = instance.Transform;
+                        double* matrix = stackalloc double[12] {
+                            transform.BasisX.X, transform.BasisX.Y, transform.BasisX.Z,
+                            transform.BasisY.X, transform.BasisY.Y, transform.BasisY.Z,
+                            transform.BasisZ.X, transform.BasisZ.Y, transform.BasisZ.Z,
+                            transform.Origin.X, transform.Origin.Y, transform.Origin.Z };
+                        m_CurrentFrame = IHF.Hierarchy_AddFrame(m_Hierarchy, oldFrame, matrix);
+                        m_CurrentFrameIsMirrored = oldIsMirrored != transform.HasReflection;
+                        ExtractGeometry(instance.GetSymbolGeometry());
+                        PopFrame(oldFrame, oldIsMirrored, m_CurrentFrameScaleFactor);
+                    }
+                    else if (geomObject is Mesh mesh)
+                    {
+                        ExtractMesh(mesh, elem.GetType() == typeof(Room) ? LogTransparentMaterial() : GetMaterialFromParams(elem), null);
+                    }
+                }
+            }
+
+            GeometryElement geometryElement = elem.get_Geometry(m_Options);
+            if (geometryElement != null)
+            {
+                ExtractGeometry(geometryElement);
+            }
+
+            if (elem.GetType() == typeof(FamilyInstance))
+            {
+                ExtractSubComponents(elem as FamilyInstance);
+            }
+
+            ExtractDWGBacking(elem);
+        }
+
+        /// <summary>
+        /// Adds the mesh's triangles to the current mesh under the material (the default one when
+        /// null): each vertex through the current frame, converted to metres and added to the
+        /// element's extent. A mirrored frame flips the winding, and two-sided faces are added
+        /// reversed as well.
+        /// </summary>
+        void ExtractMesh(Mesh mesh, IMF.Material* aMaterial, Face aFace)
+        {
+            if (mesh == null || m_CurrentMesh == null)
+            {
+                return;
+            }
+
+            IMF.Material* material = aMaterial != null ? aMaterial : m_DefaultMaterial;
+
+            IDF.Vec3 ToMetres(XYZ point)
+            {
+                var feet = IHF.Frame_Transform(m_CurrentFrame, new IDF.Vec3 { m_X = point.X, m_Y = point.Y, m_Z = point.Z });
+                double scale = 0.3048 * m_CurrentFrameScaleFactor;
+                var metres = new IDF.Vec3 { m_X = feet.m_X * scale, m_Y = feet.m_Y * scale, m_Z = feet.m_Z * scale };
+                m_ExtentsMap.AddPoint(metres.m_X, metres.m_Y, metres.m_Z);
+                return metres;
+            }
+
+            for (int i = 0; i < mesh.NumTriangles; i++)
+            {
+                MeshTriangle triangle = mesh.get_Triangle(i);
+                IDF.Vec3 a = ToMetres(triangle.get_Vertex(0));
+                IDF.Vec3 b = ToMetres(triangle.get_Vertex(1));
+                IDF.Vec3 c = ToMetres(triangle.get_Vertex(2));
+                if (m_CurrentFrameIsMirrored)
+                {
+                    IDF.Vec3 swap = b;
+                    b = c;
+                    c = swap;
+                }
+
+                IGF.VLMesh_AddTriangle(m_CurrentMesh, material, a, b, c);
+                if (m_FacesAreTwoSided)
+                {
+                    IGF.VLMesh_AddTriangle(m_CurrentMesh, material, a, c, b);
+                }
+            }
+        }
+
+        /// <summary>Whether the diagonal of the mesh's bounding box is under the tolerance.</summary>
+        bool MeshTooSmall(Mesh mesh, double tolerance)
+        {
+            if (mesh.Vertices.Count == 0)
+            {
+                return true;
+            }
+
+            double minX = Double.MaxValue, minY = Double.MaxValue, minZ = Double.MaxValue;
+            double maxX = -Double.MaxValue, maxY = -Double.MaxValue, maxZ = -Double.MaxValue;
+            foreach (XYZ vertex in mesh.Vertices)
+            {
+                minX = Math.Min(minX, vertex.X);
+                minY = Math.Min(minY, vertex.Y);
+                minZ = Math.Min(minZ, vertex.Z);
+                maxX = Math.Max(maxX, vertex.X);
+                maxY = Math.Max(maxY, vertex.Y);
+                maxZ = Math.Max(maxZ, vertex.Z);
+            }
+
+            double dx = maxX - minX, dy = maxY - minY, dz = maxZ - minZ;
+            return Math.Sqrt(dx * dx + dy * dy + dz * dz) < tolerance;
+        }
+
+        /// <summary>
+        /// One engine material per Revit material: made the first time from the material's colour
+        /// and transparency and finished by the material mapper, then found again by its id.
+        /// </summary>
+        IMF.Material* LogMaterialByMaterial(Material material)
+        {
+            uint elementID = (uint)material.Id.IntegerValue;
+            IMF.Material* logged = FindMaterialByElementID(elementID);
+            if (logged != null)
+            {
+                return logged;
+            }
+
+            logged = IMF.MaterialList_Add(m_MaterialList);
+            logged->m_ElementID = elementID;
+            logged->m_Red = Clamp(material.Color.Red, 0, 255) / 255.0f;
+            logged->m_Green = Clamp(material.Color.Green, 0, 255) / 255.0f;
+            logged->m_Blue = Clamp(material.Color.Blue, 0, 255) / 255.0f;
+            logged->m_Transparency = Clamp(material.Transparency, 0, 100) / 100.0f;
+            m_MaterialMapper.MapMaterial(material, logged);
+            m_MaterialTable.Add((int)elementID, new MaterialEntry(elementID, logged));
+            return logged;
+        }
+
+        /// <summary>The half-transparent, two-sided white material that all rooms share, made once.</summary>
+        IMF.Material* LogTransparentMaterial()
+        {
+            const UInt32 rgba = 0xFFFFFF80;
+            IMF.Material* transparent = FindMaterialByColourRGBA(rgba);
+            if (transparent == null)
+            {
+                transparent = IMF.MaterialList_Add(m_MaterialList);
+                transparent->m_Transparency = 1.0f - (rgba & 0xFF) / 255.0f;
+                transparent->m_TwoSided = 1;
+                m_ColourMaterialTable.Add(rgba, new MaterialEntry(UInt32.MaxValue, transparent));
+            }
+
+            return transparent;
+        }
+
+        /// <summary>
+        /// Adds the rectangle from (x1, y1) to (x2, y2) at height z, in metres, to the current mesh
+        /// under the backing material, facing up and down.
+        /// </summary>
+        void AddDoubleSidedPlane(double x1, double x2, double y1, double y2, double z)
+        {
+            var a = new IDF.Vec3 { m_X = x1, m_Y = y1, m_Z = z };
+            var b = new IDF.Vec3 { m_X = x2, m_Y = y1, m_Z = z };
+            var c = new IDF.Vec3 { m_X = x2, m_Y = y2, m_Z = z };
+            var d = new IDF.Vec3 { m_X = x1, m_Y = y2, m_Z = z };
+            m_ExtentsMap.AddPoint(x1, y1, z);
+            m_ExtentsMap.AddPoint(x2, y2, z);
+            IGF.VLMesh_AddTriangle(m_CurrentMesh, m_BackingMaterial, a, b, c);
+            IGF.VLMesh_AddTriangle(m_CurrentMesh, m_BackingMaterial, a, c, d);
+            IGF.VLMesh_AddTriangle(m_CurrentMesh, m_BackingMaterial, a, c, b);
+            IGF.VLMesh_AddTriangle(m_CurrentMesh, m_BackingMaterial, a, d, c);
         }
 
         /// <summary>
