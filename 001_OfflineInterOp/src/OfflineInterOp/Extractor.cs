@@ -1,5 +1,7 @@
 using Autodesk.Revit.DB;
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 
 namespace OfflineInterOp
@@ -40,6 +42,78 @@ namespace OfflineInterOp
         private bool m_EmbedOutlines;
         private bool m_OutputAsWeb;
         private unsafe ElementTable* m_ElementTable;
+
+        /// <summary>
+        /// Exports options.View into the folder filePath: its geometry, its camera and every
+        /// sheet's image listed in the metadata, the metadata file, and the folder packed into
+        /// filePath.tar.gz beside it.
+        /// </summary>
+        /// <param name="sizeTolerance">Faces whose extent is under this, in feet, are dropped.</param>
+        /// <param name="perFaceVertexLimit">A face is coarsened until its mesh has no more vertices.</param>
+        /// <param name="highPolyFaceDisposeThreshold">A face still over the limit at the coarsest
+        /// level is dropped when its extent is under this, in feet.</param>
+        public Extractor(Document document, Options options, string filePath, string modelName, ValueType episodeId,
+            double sizeTolerance, int perFaceVertexLimit, double highPolyFaceDisposeThreshold)
+        {
+            this.m_Document = document;
+            this.m_Options = options;
+            this.m_FilePath = filePath;
+            this.m_RawModelName = modelName;
+            this.m_EpisodeId = episodeId;
+            this.m_SizeTolerance = sizeTolerance;
+            this.m_PerFaceVertexLimit = perFaceVertexLimit;
+            this.m_HighPolyFaceDisposeThreshold = highPolyFaceDisposeThreshold;
+            this.m_ExtentsMap = new ExtentsMap();
+            this.m_MetaGenerator = new MetadataGenerator(typeof(Extractor).Assembly.GetName().Version.ToString(), modelName, episodeId);
+        }
+
+        /// <summary>Runs the export; gives back the path of the .tar.gz.</summary>
+        public string Extract()
+        {
+            Directory.CreateDirectory(this.m_FilePath);
+            using (ModelExtractor model = new ModelExtractor(this.m_Document, this.m_Options, this.m_ExtentsMap,
+                this.m_SizeTolerance, this.m_PerFaceVertexLimit, this.m_HighPolyFaceDisposeThreshold))
+            {
+                model.ExtractAll(true);
+            }
+
+            View view = this.m_Options.View;
+            this.m_MetaGenerator.AddViewToMeta(view.Name, view.Origin, view.ViewDirection);
+            foreach (Element sheet in new FilteredElementCollector(this.m_Document).OfClass(typeof(ViewSheet)))
+            {
+                this.ExtractImages((View)sheet);
+            }
+
+            File.WriteAllText(Path.Combine(this.m_FilePath, "metadata.json"), this.m_MetaGenerator.GetMetadata());
+            string archive = this.m_FilePath.TrimEnd(Path.DirectorySeparatorChar) + ".tar.gz";
+            new SheetProcessor().CreateTarGZ(this.m_FilePath, archive);
+            return archive;
+        }
+
+        /// <summary>
+        /// Exports the view's image to folder/name+extension; true only when the file was written.
+        /// </summary>
+        private bool ExportImage(View view, string folder, string name, string extension, ImageResolution resolution, ImageFileType fileType)
+        {
+            string path = Path.Combine(folder, name + extension);
+            File.Delete(path);
+            ImageExportOptions options = new ImageExportOptions
+            {
+                FilePath = path,
+                ImageResolution = resolution,
+                HLRandWFViewsFileType = fileType,
+                ExportRange = ExportRange.SetOfViews
+            };
+            options.SetViewsAndSheets(new List<ElementId> { view.Id });
+            this.m_Document.ExportImage(options);
+            return File.Exists(path);
+        }
+
+        private void ReleaseResources()
+        {
+            this.m_MetaGenerator.Dispose();
+            this.m_ExtentsMap.Dispose();
+        }
 
         public ExtentsMap GetExtentsMap()
         {
