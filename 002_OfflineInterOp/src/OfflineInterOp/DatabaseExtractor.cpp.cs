@@ -13,10 +13,22 @@ namespace OfflineInterOp
     private RendArc.Database* m_ElementDB;
     private Element m_CurrentElement;
     private UTIL.UniqueID* m_ExportLinkHash;
-    private readonly List<RoomTag> m_RoomTags;
+    private readonly List<RoomTag> m_RoomTags = new List<RoomTag>();
     private Dictionary<ForgeTypeId, uint> m_ParameterToQuantityMap;
     private Dictionary<uint, double> m_QuantityConversionFactor;
     private NativeRecord62* m_LinkedDocumentsExtracted;
+
+    /// <summary>
+    /// Writes into elementDB, which stays the caller's. options.View is the view ExtractAll reads.
+    /// </summary>
+    public DatabaseExtractor(Document mainDocument, Options options, RendArc.Database* elementDB)
+    {
+      this.m_MainDocument = mainDocument;
+      this.m_Document = mainDocument;
+      this.m_Options = options;
+      this.m_ElementDB = elementDB;
+      this.PopulateParamToUnitMap();
+    }
 
     public void ExtractAll()
     {
@@ -55,6 +67,46 @@ namespace OfflineInterOp
       // is not in that document.
       foreach (ElementId subComponentId in elem.GetSubComponentIds())
         this.ExtractElement(this.m_Document.GetElement(subComponentId));
+    }
+
+    /// <summary>
+    /// Writes the element with its id, name, category and parameters; a double is converted to
+    /// metric by the factor of its data type's quantity code (code 0 for a data type the map
+    /// lacks). A null element writes nothing.
+    /// </summary>
+    public void ExtractElement(Element elem)
+    {
+      if (elem == null)
+        return;
+      this.m_Document = elem.Document;
+      this.m_CurrentElement = elem;
+      RendArc.Database.Record record = this.m_ElementDB->AddElement(elem.Id.IntegerValue, elem.Name, elem.Category?.Name);
+      foreach (Parameter parameter in elem.Parameters)
+      {
+        ForgeTypeId dataType = parameter.Definition.GetDataType();
+        object value = null;
+        switch (parameter.StorageType)
+        {
+          case StorageType.Double:
+            uint code;
+            if (!this.m_ParameterToQuantityMap.TryGetValue(dataType, out code))
+              code = 0U;
+            value = parameter.AsDouble() * this.m_QuantityConversionFactor[code];
+            break;
+          case StorageType.Integer:
+            value = parameter.AsInteger();
+            break;
+          case StorageType.String:
+            value = parameter.AsString();
+            break;
+          case StorageType.ElementId:
+            value = parameter.AsElementId().IntegerValue;
+            break;
+        }
+        record.m_Parameters.Add(new RendArc.Parameter { m_Name = parameter.Definition.Name, m_Type = Module1.ForgeTypeIDToParamType(dataType), m_Value = value });
+      }
+      if (elem.GetType() == typeof (FamilyInstance))
+        this.ExtractSubComponents((FamilyInstance) elem);
     }
 
     private void PopulateParamToUnitMap()
@@ -264,6 +316,18 @@ namespace OfflineInterOp
     /// This is the inverse of ModelFeetToViewInches: at 1:100, 1.2 view inches gives 10 model feet.
     /// </summary>
     private double ViewInchesToModelFeet(View aView, double viewInches) => aView.Scale * viewInches / 12.0;
+
+    private void ReleaseNativeData()
+    {
+      if (this.m_LinkedDocumentsExtracted != null)
+      {
+        Module1.DestroyNative(this.m_LinkedDocumentsExtracted);
+        Module1.delete(this.m_LinkedDocumentsExtracted, 16UL);
+        this.m_LinkedDocumentsExtracted = null;
+      }
+      Module1.delete(this.m_ExportLinkHash, 16UL);
+      this.m_ExportLinkHash = null;
+    }
 
     protected virtual void Dispose(bool disposing)
     {
