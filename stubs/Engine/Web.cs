@@ -128,7 +128,8 @@ namespace ElviLix.Web
             if (PropStore->Count == PropStore->Capacity)
             {
                 PropStore->Capacity = PropStore->Capacity * 2 + 4;
-                PropStore->Vals = (PropVal*)Marshal.ReAllocHGlobal((IntPtr)PropStore->Vals, (IntPtr)(PropStore->Capacity * sizeof(PropVal)));
+                var size = (IntPtr)(PropStore->Capacity * sizeof(PropVal));
+                PropStore->Vals = (PropVal*)(PropStore->Vals == null ? Marshal.AllocHGlobal(size) : Marshal.ReAllocHGlobal((IntPtr)PropStore->Vals, size));
             }
             PropVal* val = PropStore->Vals + PropStore->Count++;
             *val = new PropVal { m_Id = id };

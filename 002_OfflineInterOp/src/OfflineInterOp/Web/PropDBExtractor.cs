@@ -52,6 +52,10 @@ namespace OfflineInterOp.Web
         private List<int> m_LinkedDocumentExtracted;
         private Dictionary<int, int> m_PhaseIndex;
         /// <summary>
+        /// The rooms whose tag has been exported, so a second tag of a room is rejected.
+        /// </summary>
+        private List<int> m_TaggedRooms = new List<int>();
+        /// <summary>
         /// The database the extraction is written to.
         /// </summary>
         private unsafe BIMDatabase* m_Database;
@@ -153,6 +157,101 @@ namespace OfflineInterOp.Web
             }
             GC.KeepAlive(this);
             return null;
+        }
+
+        /// <summary>
+        /// Writes each phase of the document once, keeping its index by phase id.
+        /// </summary>
+        unsafe private void ExtractPhases(Document document)
+        {
+            foreach (Phase phase in document.Phases)
+            {
+                if (!m_PhaseIndex.ContainsKey(phase.Id.IntegerValue))
+                {
+                    m_PhaseIndex.Add(phase.Id.IntegerValue, m_Database->AddPhase(phase.Name));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Writes the element with its category, name and parameters, numbers in SI units; its
+        /// type's id is property 0, the ParentType that FindParent reads. A link instance hands on
+        /// to ExtractLink.
+        /// </summary>
+        unsafe private void ExportElement(Element element)
+        {
+            if (element is RevitLinkInstance revitLink)
+            {
+                ExtractLink(revitLink);
+                return;
+            }
+
+            ElviLix.Web.Element* exported = m_Database->AddElement(element.Id.IntegerValue, element.Category?.Name, element.Name);
+            if (element.GetTypeId() != ElementId.InvalidElementId)
+            {
+                exported->AddProperty(0, "ParentType", SIUnit.unitless)->m_Integer = element.GetTypeId().IntegerValue;
+            }
+
+            int propertyId = 1;
+            foreach (Parameter parameter in element.Parameters)
+            {
+                SIUnit unit = m_Converter.GetSIUnitFromRevitForgeTypeId(parameter.Definition.GetDataType());
+                Property* property = exported->AddProperty(propertyId++, parameter.Definition.Name, unit);
+                if (parameter.StorageType == StorageType.Double)
+                    property->m_Number = m_Converter.GetSIValueFromParam(unit, parameter.AsDouble());
+                else if (parameter.StorageType == StorageType.Integer)
+                    property->m_Integer = parameter.AsInteger();
+                else if (parameter.StorageType == StorageType.ElementId)
+                    property->m_Integer = parameter.AsElementId().IntegerValue;
+                else if (parameter.StorageType == StorageType.String)
+                    property->SetText(parameter.AsString());
+            }
+
+            if (m_PhaseIndex.TryGetValue(element.CreatedPhaseId.IntegerValue, out int phase))
+            {
+                exported->m_Phase = phase;
+            }
+
+            Extent extent = m_ExtentsMap.GetCSharpExtent(element.Id.IntegerValue);
+            if (extent != null)
+            {
+                exported->m_HasExtent = 1;
+                exported->m_X = extent.X();
+                exported->m_Y = extent.Y();
+                exported->m_Z = extent.Z();
+            }
+        }
+
+        /// <summary>
+        /// Writes, once each, the types of the exported elements, found through their ParentType.
+        /// </summary>
+        unsafe private void ExtractTypes()
+        {
+            foreach (IntPtr exported in m_Database->Elements.ToArray())
+            {
+                ElviLix.Web.Property* parent = FindParent((ElviLix.Web.Element*)exported);
+                if (parent == null || m_Database->FindElement(parent->m_Integer) != null)
+                    continue;
+                if (m_Document.GetElement(new ElementId(parent->m_Integer)) is ElementType revitType)
+                {
+                    m_Database->AddElement(revitType.Id.IntegerValue, revitType.Category?.Name, ExtractTypeName(revitType));
+                }
+            }
+        }
+
+        /// <summary>
+        /// True for a room tag whose room already has an exported tag; otherwise the room is
+        /// marked as tagged.
+        /// </summary>
+        private bool RejectDuplicateRoomTags(SpatialElementTag tag)
+        {
+            if (!(tag is RoomTag roomTag) || roomTag.Room == null)
+                return false;
+            IntMatchPredicate predicate = new IntMatchPredicate();
+            if (m_TaggedRooms.Exists(predicate.GetPredicate(roomTag.Room.Id.IntegerValue)))
+                return true;
+            m_TaggedRooms.Add(roomTag.Room.Id.IntegerValue);
+            return false;
         }
 
         /// <summary>
