@@ -155,10 +155,13 @@ namespace Autodesk.Revit.DB
 
         public FilteredElementCollector(Document document) { m_Elements = document.Elements; }
 
-        /// <summary>The elements seen in the view: no views, nothing owned by another view.</summary>
+        /// <summary>
+        /// The elements seen in the view: those the view owns, and the model elements that have
+        /// geometry.
+        /// </summary>
         public FilteredElementCollector(Document document, ElementId viewId)
         {
-            m_Elements = document.Elements.Where(e => !(e is View) && (e.OwnerViewId == ElementId.InvalidElementId || e.OwnerViewId == viewId));
+            m_Elements = document.Elements.Where(e => e.OwnerViewId == viewId || (e.OwnerViewId == ElementId.InvalidElementId && e.Geometry != null));
         }
 
         public FilteredElementCollector WhereElementIsNotElementType() => Where(e => !(e is ElementType));

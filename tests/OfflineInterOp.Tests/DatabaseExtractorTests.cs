@@ -30,7 +30,7 @@ namespace OfflineInterOp.Tests
         public void TheViewsElementsAreWrittenWithMetricParameters()
         {
             var model = new Model();
-            var wall = model.Add(new Element { Name = "Wall", Category = new Category { Name = "Walls" } });
+            var wall = model.Add(new Element { Name = "Wall", Category = new Category { Name = "Walls" } }, Model.Box(10, 1, 3));
             wall.Parameters.Add(Model.Param("Length", SpecTypeId.Length, 10.0));
             wall.Parameters.Add(Model.Param("Area", SpecTypeId.Area, 100.0));
             wall.Parameters.Add(Model.Param("Comments", SpecTypeId.String.Text, "load bearing"));
@@ -67,8 +67,8 @@ namespace OfflineInterOp.Tests
         public void AFamilyInstancesSubComponentsAreWrittenAndAMissingOneSkipped()
         {
             var model = new Model();
-            var part = new Element { Name = "Part" };
-            var instance = new FamilyInstance { Name = "Door" };
+            var part = new Element { Name = "Part", Geometry = new GeometryElement() };
+            var instance = new FamilyInstance { Name = "Door", Geometry = new GeometryElement() };
             instance.SubComponentIds.Add(new ElementId(99));
             model.Doc.Add(instance);
             model.Doc.Add(part);
