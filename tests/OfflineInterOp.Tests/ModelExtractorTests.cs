@@ -134,5 +134,24 @@ namespace OfflineInterOp.Tests
                 Assert.Equal(0.5 * 0.3048, extents.GetCSharpExtent(after.Id.IntegerValue).X(), 6);
             }
         }
+
+        [Fact]
+        public void ADwgImportGetsATwoSidedBackingPlaneAtItsBase()
+        {
+            var model = new Model();
+            var import = model.Add(new ImportInstance { Category = new Category { Name = "site.dwg" } });
+            import.BoundingBox = new BoundingBoxXYZ { Min = new XYZ(0, 0, 1), Max = new XYZ(10, 5, 2) };
+
+            using (var extents = new ExtentsMap())
+            using (var extractor = Extractor(model, extents))
+            {
+                extractor.ExtractElement(import);
+                var backing = Assert.Single(Triangles(extractor));
+                Assert.Equal(1, ((IMF.Material*)backing.Key)->m_TwoSided);
+                Assert.Equal(4 * 3, backing.Value.Count);
+                Assert.All(backing.Value, v => Assert.Equal(0.3048, v.m_Z, 6));
+                Assert.Equal(1.524, extents.GetCSharpExtent(import.Id.IntegerValue).X(), 6);
+            }
+        }
     }
 }
