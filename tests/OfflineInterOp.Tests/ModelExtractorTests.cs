@@ -73,6 +73,7 @@ namespace OfflineInterOp.Tests
                 Assert.Equal(4, TriangleCount(extractor));
                 extractor.ExtractElement(tiny);
                 Assert.Equal(4, TriangleCount(extractor));
+                Assert.Null(extents.GetCSharpExtent(tiny.Id.IntegerValue));
             }
         }
 

@@ -58,6 +58,8 @@ namespace OfflineInterOp
             return (m_MaxZ + m_MinZ) * 0.5;
         }
 
+        public bool HasPoint() => m_MinX <= m_MaxX;
+
         public double CenterX() => X();
 
         public double CenterY() => Y();

@@ -48,7 +48,7 @@ namespace OfflineInterOp
 		/// </summary>
 		public Extent GetCSharpExtent(int elementId)
 		{
-			if (m_ElementExtents.ContainsKey((uint)elementId))
+			if (m_ElementExtents.ContainsKey((uint)elementId) && m_ElementExtents[(uint)elementId].HasPoint())
 			{
 				return m_ElementExtents[(uint)elementId];
 			}
