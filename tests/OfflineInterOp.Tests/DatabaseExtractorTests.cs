@@ -35,6 +35,8 @@ namespace OfflineInterOp.Tests
             wall.Parameters.Add(Model.Param("Area", SpecTypeId.Area, 100.0));
             wall.Parameters.Add(Model.Param("Comments", SpecTypeId.String.Text, "load bearing"));
             wall.Parameters.Add(Model.Param("Unlisted", new ForgeTypeId("spec:unlisted"), 2.5));
+            wall.Parameters.Add(Model.Param("Specific heat", SpecTypeId.SpecificHeat, 100.0));
+            wall.Parameters.Add(Model.Param("Weight per length", SpecTypeId.WeightPerUnitLength, 100.0));
 
             var record = Assert.Single(Run(model, x => x.ExtractAll()));
 
@@ -48,6 +50,8 @@ namespace OfflineInterOp.Tests
             Assert.Equal(RendArc.Parameter.eParameterType.eString_Text, record.m_Parameters[2].m_Type);
             Assert.Equal(2.5, record.m_Parameters[3].m_Value);
             Assert.Equal(RendArc.Parameter.eParameterType.NONE, record.m_Parameters[3].m_Type);
+            Assert.Equal(9.290304, (double)record.m_Parameters[4].m_Value, 9);
+            Assert.Equal(100.0, (double)record.m_Parameters[5].m_Value, 9);
         }
 
         [Fact]

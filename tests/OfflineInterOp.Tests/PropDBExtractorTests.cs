@@ -106,6 +106,9 @@ namespace OfflineInterOp.Tests
             Assert.Equal(3.048, converter.GetSIValueFromParam(length, 10), 9);
             Assert.Equal(SIUnit.unitless, unknown);
             Assert.Equal(10, converter.GetSIValueFromParam(unknown, 10));
+            Assert.Equal(0.9290304, converter.GetSIValueFromParam(converter.GetSIUnitFromRevitForgeTypeId(SpecTypeId.SpecificHeat), 10), 9);
+            Assert.Equal(10, converter.GetSIValueFromParam(converter.GetSIUnitFromRevitForgeTypeId(SpecTypeId.WeightPerUnitLength), 10), 9);
+            Assert.Equal(SIUnit.joules, converter.GetSIUnitFromRevitForgeTypeId(SpecTypeId.ElectricalPower));
         }
     }
 }

@@ -228,10 +228,10 @@ namespace OfflineInterOp
       this.m_ParameterToQuantityMap.Add(SpecTypeId.StructuralVelocity, 17U);
       this.m_ParameterToQuantityMap.Add(SpecTypeId.WarpingConstant, 50U);
       this.m_ParameterToQuantityMap.Add(SpecTypeId.Weight, 7U);
-      this.m_ParameterToQuantityMap.Add(SpecTypeId.WeightPerUnitLength, 26U);
+      this.m_ParameterToQuantityMap.Add(SpecTypeId.WeightPerUnitLength, 8U);
       this.m_ParameterToQuantityMap.Add(SpecTypeId.ThermalConductivity, 51U);
-      this.m_ParameterToQuantityMap.Add(SpecTypeId.SpecificHeat, 16U);
-      this.m_ParameterToQuantityMap.Add(SpecTypeId.SpecificHeatOfVaporization, 16U);
+      this.m_ParameterToQuantityMap.Add(SpecTypeId.SpecificHeat, 41U);
+      this.m_ParameterToQuantityMap.Add(SpecTypeId.SpecificHeatOfVaporization, 43U);
       this.m_ParameterToQuantityMap.Add(SpecTypeId.Permeability, 2U);
       this.m_ParameterToQuantityMap.Add(SpecTypeId.ElectricalResistivity, 52U);
       this.m_ParameterToQuantityMap.Add(SpecTypeId.MassDensity, 11U);
