@@ -30,7 +30,7 @@ class SheetProcessor
             string[] files = Directory.GetFiles(folderToZip);
             for (int i = 0; i < files.Length; i++)
             {
-                using (FileStream fs = new FileStream(files[i], FileMode.Open))
+                using (FileStream fs = new FileStream(files[i], FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     tarWriter.Write(fs, fs.Length, Path.GetFileName(files[i]));
                 }

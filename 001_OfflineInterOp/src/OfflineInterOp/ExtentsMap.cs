@@ -11,13 +11,15 @@ namespace OfflineInterOp
 	{
 		uint m_CurrentElementId;
 		Dictionary<uint, Extent> m_ElementExtents;
+		TraceListener m_TraceListener;
 		public ExtentsMap()
 		{
 			// UInt32.MaxValue stands for no selection, so AddPoint ignores points until
 			// SelectElement is called, unless that id was itself selected.
 			m_CurrentElementId = System.UInt32.MaxValue;
 			m_ElementExtents = new Dictionary<uint, Extent>();
-			Trace.Listeners.Add(new TextWriterTraceListener(System.Console.Out));
+			m_TraceListener = new TextWriterTraceListener(System.Console.Out);
+			Trace.Listeners.Add(m_TraceListener);
 			Trace.AutoFlush = true;
 		}
 		private void CleanupUnmanagedResources()
@@ -59,6 +61,7 @@ namespace OfflineInterOp
 			if (bDisposing)
 			{
 				CleanupUnmanagedResources();
+				Trace.Listeners.Remove(m_TraceListener);
 			}
 		}
 		public void Dispose()

@@ -407,11 +407,11 @@ namespace OfflineInterOp
         void ExtractDWGBacking(Element elem)
         {
             // A flat backing plane is drawn only when a mesh is active and the import's category
-            // name ends in ".dwg".
+            // name ends in ".dwg", in any case.
             if (elem.GetType() == typeof(ImportInstance) &&
                 m_CurrentMesh != null &&
                 elem.Category != null &&
-                elem.Category.Name.EndsWith(".dwg"))
+                elem.Category.Name.EndsWith(".dwg", StringComparison.OrdinalIgnoreCase))
             {
                 // Get the bounding box.
                 var bb = elem.get_BoundingBox(null);
