@@ -86,8 +86,8 @@ partial class MaterialMapper : IDisposable
         fixed (sbyte* transparency = Ascii("glazing_transparency"))
         fixed (sbyte* reflectance = Ascii("glazing_reflectance"))
         {
-            aEngineMaterial->m_Transparency = GetApperancePropertyFloat(aMaterial, transparency, aEngineMaterial->m_Transparency);
-            aEngineMaterial->m_Reflectivity = GetApperancePropertyFloat(aMaterial, reflectance, 0.15f);
+            aEngineMaterial->m_Transparency = GetAppearancePropertyFloat(aMaterial, transparency, aEngineMaterial->m_Transparency);
+            aEngineMaterial->m_Reflectivity = GetAppearancePropertyFloat(aMaterial, reflectance, 0.15f);
             aEngineMaterial->m_Gloss = 0.95f;
         }
     }
@@ -170,7 +170,7 @@ partial class MaterialMapper : IDisposable
     /// Accepts float or double properties, narrowing doubles to float; any other type, or a missing
     /// property, returns aDefault.
     /// </summary>
-    private unsafe float GetApperancePropertyFloat(Autodesk.Revit.DB.Material aMaterial, sbyte* aName, float aDefault)
+    private unsafe float GetAppearancePropertyFloat(Autodesk.Revit.DB.Material aMaterial, sbyte* aName, float aDefault)
     {
         float d = aDefault;
         AssetProperty propertyByName = FindAppearanceProperty(aMaterial, aName);
@@ -184,9 +184,9 @@ partial class MaterialMapper : IDisposable
         return d;
     }
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0)
+        if (disposing)
             ReleaseResources();
     }
 

@@ -74,18 +74,18 @@ public class MetadataGenerator : IDisposable
                     target.AddToJson("y", (viewPos.Z - viewDir.Z) * 0.3048f);
                     target.AddToJson("z", (viewPos.Y - viewDir.Y) * 0.3048f);
                     view.AddToJson("direction", target);
-                    using(JsonBuilder m_View = new JsonBuilder())
+                    using(JsonBuilder viewDefinition = new JsonBuilder())
                     {
                         // A null name leaves the "name" key out entirely instead of writing a null
                         // value.
                         if (viewName != null)
                         {
-                            m_View.AddToJson("name", viewName);
+                            viewDefinition.AddToJson("name", viewName);
                         }
-                        m_View.AddToJson("camera", view);
+                        viewDefinition.AddToJson("camera", view);
                         // Each view is appended only after its nested camera object is fully
                         // built.
-                        m_ViewDefinitions.AppendToArray(m_View);
+                        m_ViewDefinitions.AppendToArray(viewDefinition);
                     }
                 }
             }
@@ -109,9 +109,9 @@ public class MetadataGenerator : IDisposable
     /// Lets this method run its cleanup even when a corrupted-state exception is in flight.
     /// </summary>
     [System.Runtime.ExceptionServices.HandleProcessCorruptedStateExceptions]
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-        if (A_0)
+        if (disposing)
         {
             try
             {

@@ -142,9 +142,9 @@ namespace OfflineInterOp
             }
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (A_0)
+            if (disposing)
                 this.ReleaseResources();
         }
 

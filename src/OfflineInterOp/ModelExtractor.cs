@@ -166,7 +166,7 @@ namespace OfflineInterOp
         /// checked for null before it is destroyed and freed, so the method tolerates members that
         /// were never allocated.
         /// </summary>
-        private void StuffIt()
+        private void ReleaseResources()
         {
             // We need to delete the Registry pointer in
             // order to unload all the modules, release the
@@ -223,38 +223,38 @@ namespace OfflineInterOp
             // so nothing can reach the list through a handle that is being torn down.
             m_VisualList = null;
             IGF.VisualList_Set(m_VisualListRef, null);
-            var rr = m_VisualListRef;
-            if (rr != null)
+            var visualListRef = m_VisualListRef;
+            if (visualListRef != null)
             {
-                Module1.DestroyVisualListHandle(rr);
-                Module1.delete(rr, 8);
+                Module1.DestroyVisualListHandle(visualListRef);
+                Module1.delete(visualListRef, 8);
             }
 
             m_VisualListOutline = null;
             IGF.VisualList_Set(m_VisualListRefOutline, null);
-            var rrr = m_VisualListRefOutline;
-            if (rrr != null)
+            var outlineListRef = m_VisualListRefOutline;
+            if (outlineListRef != null)
             {
-                Module1.DestroyVisualListHandle(rrr);
-                Module1.delete(rrr, 8);
+                Module1.DestroyVisualListHandle(outlineListRef);
+                Module1.delete(outlineListRef, 8);
             }
 
             m_Hierarchy = null;
             IHF.Hierarchy_Set(m_HierarchyRef, null);
-            var hhr = m_HierarchyRef;
-            if (hhr != null)
+            var hierarchyRef = m_HierarchyRef;
+            if (hierarchyRef != null)
             {
-                Module1.DestroyHierarchyHandle(hhr);
-                Module1.delete(hhr, 8);
+                Module1.DestroyHierarchyHandle(hierarchyRef);
+                Module1.delete(hierarchyRef, 8);
             }
 
             m_MaterialList = null;
             IMF.MaterialList_Set(m_MaterialListRef, null);
-            var mm = m_MaterialListRef;
-            if (mm != null)
+            var materialListRef = m_MaterialListRef;
+            if (materialListRef != null)
             {
-                Module1.DestroyMaterialListHandle(mm);
-                Module1.delete(mm, 8);
+                Module1.DestroyMaterialListHandle(materialListRef);
+                Module1.delete(materialListRef, 8);
             }
 
             var instanceTable = m_InstanceTable as IDisposable;
@@ -959,7 +959,7 @@ namespace OfflineInterOp
             {
                 try
                 {
-                    StuffIt();
+                    ReleaseResources();
                 }
                 finally
                 {
@@ -980,7 +980,7 @@ namespace OfflineInterOp
             public IGF.VLMesh* m_Mesh;
             public IGF.VLMesh* m_Outline;
 
-            private void StuffIt()
+            private void ReleaseResources()
             {
                 // The geometry instance ID is a 36-byte native block owned by this entry. The mesh
                 // and outline pointers are only borrowed references, so they are cleared rather
@@ -995,7 +995,7 @@ namespace OfflineInterOp
             {
                 if (disposing)
                 {
-                    StuffIt();
+                    ReleaseResources();
                 }
             }
 
@@ -1024,7 +1024,7 @@ namespace OfflineInterOp
             }
 
             #region ~Managed & Unmanaged memory
-            private void StuffIt()
+            private void ReleaseResources()
             {
                 m_Material = null;
             }

@@ -17,7 +17,7 @@ namespace OfflineInterOp
         /// </summary>
         public static double k_FeetToMeters = 0.3048;
 
-        private static Dictionary<int, double> QualityConversionFactor = QCFInit();
+        private static Dictionary<int, double> QuantityConversionFactor = QCFInit();
         private static Dictionary<ForgeTypeId, int> ParamToQuantityMap = PTQMInit();
 
 
@@ -32,13 +32,13 @@ namespace OfflineInterOp
             
             // A unit with no entry falls back to a factor of 1.0, so its value passes through
             // unchanged instead of failing.
-            if (!QualityConversionFactor.TryGetValue((int)unit,out double quantitToUse))
+            if (!QuantityConversionFactor.TryGetValue((int)unit,out double factor))
             {
-                quantitToUse = 1.0;
+                factor = 1.0;
             }
             // Conversion is always a pure scale and never adds an offset. Worked example: key 3
             // holds 0.3048, so a raw 10.0 becomes 3.048.
-            return quantitToUse * paramValue;
+            return factor * paramValue;
         }
 
         /// <summary>
