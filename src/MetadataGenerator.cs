@@ -123,23 +123,23 @@ public class MetadataGenerator : IDisposable
                 // one disposal still disposes the rest, in reverse order of declaration.
                 try
                 {
-                    ((IDisposable)m_SheetDefinitions).Dispose();
+                    m_SheetDefinitions.Dispose();
                 }
                 finally
                 {
                     try
                     {
-                        ((IDisposable)m_PlanClipDefinitions).Dispose();
+                        m_PlanClipDefinitions.Dispose();
                     }
                     finally
                     {
                         try
                         {
-                            ((IDisposable)m_PlanDefinitions).Dispose();
+                            m_PlanDefinitions.Dispose();
                         }
                         finally
                         {
-                            ((IDisposable)m_ViewDefinitions).Dispose();
+                            m_ViewDefinitions.Dispose();
                         }
                     }
                 }

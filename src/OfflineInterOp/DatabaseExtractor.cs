@@ -34,7 +34,7 @@ namespace OfflineInterOp
     {
       // m_Options.View must be set. The collector returns only non-type elements of the main
       // document that are visible in that view.
-      foreach (Element element in new FilteredElementCollector(this.m_MainDocument, ((Element) this.m_Options.View).Id).WhereElementIsNotElementType().ToElements())
+      foreach (Element element in new FilteredElementCollector(this.m_MainDocument, this.m_Options.View.Id).WhereElementIsNotElementType().ToElements())
         this.ExtractElement(element);
     }
 

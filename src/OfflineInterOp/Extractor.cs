@@ -130,15 +130,13 @@ namespace OfflineInterOp
             // Image and metadata names are built from the sheet number, so two sheets with the
             // same number would produce the same file name.
             string name = "Sheet_" + viewSheet.SheetNumber;
-            new SheetProcessor();
             // The sheet is added to the metadata only when the export reports success, so the
             // metadata never lists an image that failed to export.
             if(ExportImage(view, this.m_FilePath, name + "_150", ".png", ImageResolution.DPI_150, ImageFileType.PNG))
             {
-                var id = view.Id.IntegerValue;
                 // The displayed name joins the sheet number and view name, for example "A101 -
                 // Ground Floor"; the file name recorded here must match the export name above.
-                this.m_MetaGenerator.AddStaticSheetToMeta((viewSheet.SheetNumber + " - " + view.Name), id.ToString(), name + "_150" + ".png");
+                this.m_MetaGenerator.AddStaticSheetToMeta(viewSheet.SheetNumber + " - " + view.Name, view.Id.IntegerValue.ToString(), name + "_150" + ".png");
             }
         }
 

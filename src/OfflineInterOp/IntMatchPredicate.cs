@@ -23,8 +23,7 @@ namespace OfflineInterOp
             // The value is stored on this instance, so calling this again changes every predicate
             // already returned from it, not only the new one.
             m_Matcher = matcher;
-            Predicate<int> predicate = IsMatch;
-            return predicate;
+            return IsMatch;
         }
 
         bool IsMatch(int value)

@@ -213,9 +213,9 @@ namespace OfflineInterOp
 
             foreach (var item in m_MaterialTable)
             {
-                var visual = item.Value;
-                if (visual != null)
-                    visual.Dispose();
+                var materialEntry = item.Value;
+                if (materialEntry != null)
+                    materialEntry.Dispose();
             }
 
 
@@ -521,12 +521,12 @@ namespace OfflineInterOp
             // Only parameters that hold an element ID, sit in the Materials group and are of
             // material type are treated as materials. The first one found wins.
             if (param.StorageType == StorageType.ElementId &&
-                (int)def.ParameterGroup == (int)BuiltInParameterGroup.PG_MATERIALS &&
+                def.ParameterGroup == BuiltInParameterGroup.PG_MATERIALS &&
                 def.ParameterType == Autodesk.Revit.DB.ParameterType.Material)
             {
                 Autodesk.Revit.DB.ElementId id = param.AsElementId();
                 // An ID of -1 means the parameter holds no material.
-                if (-1 != id.IntegerValue) // Element Id Value Is Invalid
+                if (id != ElementId.InvalidElementId)
                 {
                     return (Autodesk.Revit.DB.Material)m_Document.GetElement(id);
                 }
@@ -547,11 +547,11 @@ namespace OfflineInterOp
                 // Constraints group. The material is then read from that type's own parameters.
                 // The match is on the display name, so it depends on the UI language.
                 if (param.StorageType == StorageType.ElementId &&
-                    (int)def.ParameterGroup == (int)BuiltInParameterGroup.PG_CONSTRAINTS &&
+                    def.ParameterGroup == BuiltInParameterGroup.PG_CONSTRAINTS &&
                     def.Name == "System Type")
                 {
                     Autodesk.Revit.DB.ElementId id = param.AsElementId();
-                    if (-1 != id.IntegerValue) // Element Id Value Is Invalid
+                    if (id != ElementId.InvalidElementId)
                     {
                         Element sys = m_Document.GetElement(id);
 
@@ -736,7 +736,7 @@ namespace OfflineInterOp
         {
             // The previous frame, mirror flag and scale are restored only when the frame has
             // actually changed, so an unchanged frame also keeps its current flags.
-            if (m_CurrentFrame != (oldFrame))
+            if (m_CurrentFrame != oldFrame)
             {
                 m_CurrentFrame = oldFrame;
                 m_CurrentFrameIsMirrored = oldIsReflected;
@@ -839,7 +839,7 @@ namespace OfflineInterOp
             IDF.Vec3 ToMetres(XYZ point)
             {
                 var feet = IHF.Frame_Transform(m_CurrentFrame, new IDF.Vec3 { m_X = point.X, m_Y = point.Y, m_Z = point.Z });
-                double scale = 0.3048 * m_CurrentFrameScaleFactor;
+                double scale = RevitToSIUnitConverter.k_FeetToMeters * m_CurrentFrameScaleFactor;
                 var metres = new IDF.Vec3 { m_X = feet.m_X * scale, m_Y = feet.m_Y * scale, m_Z = feet.m_Z * scale };
                 m_ExtentsMap.AddPoint(metres.m_X, metres.m_Y, metres.m_Z);
                 return metres;
@@ -963,7 +963,7 @@ namespace OfflineInterOp
                 }
                 finally
                 {
-                    ((IDisposable)m_MaterialMapper).Dispose();
+                    m_MaterialMapper.Dispose();
                 }
             }
         }
