@@ -1,7 +1,7 @@
 // Stand-in for the native engine behind Module1 (not rebuilt here): the entry points and
 // values that Module1.cs calls without declaring. The externs have no body, as in Module1.cs,
-// and fail only when called; no job reaches them. The members with a body are the engine's
-// release calls that ModelExtractor's Dispose runs, over the stand-in's own blocks.
+// and fail only when called; the exporter never calls them. The members with a body are the
+// engine's release calls that ModelExtractor's Dispose runs, over the stand-in's own blocks.
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Security;
